@@ -96,7 +96,8 @@ public class Admanager : MonoBehaviour
     public void ShowRewardedAd()
     {
         if (this.rewardedAd.IsLoaded())
-        {          
+        {
+            this.rewardedAd.Show();
         }
         else
         {

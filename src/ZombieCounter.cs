@@ -16,7 +16,7 @@ public class ZombieCounter : MonoBehaviour
         Headshot.SetActive(false);
         counter = 0;
         // Resets the stored count at every start.
-        PlayerPrefs.SetInt("ZombieCounter", counter);
+        PlayerPrefs.SetInt("EnemiesCounter", counter);
     }
 
     // Update is called once per frame
@@ -32,6 +32,6 @@ public class ZombieCounter : MonoBehaviour
     }
     public void zombiecounter()
     {
-        PlayerPrefs.SetInt("ZombieCounter", PlayerPrefs.GetInt("ZombieCounter") + 1);
+        PlayerPrefs.SetInt("EnemiesCounter", PlayerPrefs.GetInt("EnemiesCounter") + 1);
     }
 }
