@@ -79,6 +79,7 @@ namespace UnityEngine
             }
             var component = (Component)Activator.CreateInstance(type);
             component.gameObject = this;
+            component.name = name;
             components.Add(component);
             Engine.Send(component, "Awake");
             return component;
