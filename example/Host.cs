@@ -50,6 +50,7 @@ public class Host
                 case null:
                     break;
                 case "wait":
+                    // The frame after the command is the last of them.
                     for (int i = (int)Math.Round(float.Parse(rest, CultureInfo.InvariantCulture) / FrameLength); i > 1; i--)
                     {
                         Frame();
@@ -105,8 +106,7 @@ public class Host
 
     static void Call(Type type, string method, object arg)
     {
-        MethodInfo m = type.GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
-            ?? throw new ArgumentException("no method " + type.Name + "." + method);
+        MethodInfo m = type.GetMethod(method) ?? throw new ArgumentException("no method " + type.Name + "." + method);
         var parameters = m.GetParameters();
         m.Invoke(Active(type), parameters.Length == 0 ? null : new[] { arg is string s ? Value(s, parameters[0].ParameterType) : arg });
     }

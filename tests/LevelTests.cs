@@ -9,18 +9,13 @@ public class LevelTests
     [Fact]
     public void LevelStartsAtItsSpawnPointWithItsLevelOnly()
     {
-        var host = Menu();
-        PlayerPrefs.SetInt("EnemiesCounter", 4);
-        PlayerPrefs.SetInt("TotalHeadShots", 2);
-        host.Run("MainMenuScript.selectlevel 3");
-        host.Run("wait 0.2");
+        var host = Level(3, ("EnemiesCounter", 4), ("TotalHeadShots", 2));
         var game = Find<GameManager>();
         Assert.Equal(new[] { 2 }, Enumerable.Range(0, 24).Where(i => game.Levels[i].activeSelf));
         Assert.Equal(game.InstantiatePoint[2].position.x, game.Player.transform.position.x);
         Assert.Equal(0, PlayerPrefs.GetInt("EnemiesCounter"));
         Assert.Equal(0, PlayerPrefs.GetInt("TotalHeadShots"));
         Assert.False(game.pausepanel.activeSelf || game.completepanel.activeSelf || game.failedpanel.activeSelf);
-        Assert.Equal(1, Time.timeScale);
         Assert.Equal("TotalCoinsText", game.TotalCoinsText.name);
         Assert.Equal(6, game.weaponIcons.Length);
         Assert.True(game.Splash.activeSelf);
@@ -95,6 +90,7 @@ public class LevelTests
         host.Run("wait 0.2");
         var game = Find<GameManager>();
         Assert.Equal(3, PlayerPrefs.GetInt("SelectedLevel"));
+        Assert.Equal(1, Time.timeScale);
         Assert.True(game.Levels[2].activeSelf);
         host.Run("GameManager.restart");
         host.Run("wait 0.2");
@@ -127,10 +123,7 @@ public class LevelTests
     [Fact]
     public void OnlyOwnedWeaponsAreGiven()
     {
-        var host = Menu();
-        PlayerPrefs.SetInt("BoughtItem2", 0);
-        host.Run("MainMenuScript.selectlevel 1");
-        host.Run("wait 0.2");
+        var host = Level(1, ("BoughtItem2", 0));
         var items = Find<BoughtItemHolder>().items;
         Assert.Equal(new[] { true, true, false, true, true, true }, items.Select(w => w.haveWeapon));
     }
@@ -157,10 +150,7 @@ public class LevelTests
     [Fact]
     public void TieredPacksHealInOrderEachOnce()
     {
-        var host = Menu();
-        PlayerPrefs.SetInt("BoughtItem7", 1);
-        host.Run("MainMenuScript.selectlevel 1");
-        host.Run("wait 0.2");
+        var host = Level(1, ("BoughtItem7", 1));
         var player = Find<FPSPlayer>();
         var packs = Find<healthpack>();
         var icon = packs.Icon.GetComponent<Image>();
@@ -177,12 +167,7 @@ public class LevelTests
     [Fact]
     public void TieredPacksSkipTiersNotOwned()
     {
-        var host = Menu();
-        PlayerPrefs.SetInt("BoughtItem5", 0);
-        PlayerPrefs.SetInt("BoughtItem6", 0);
-        PlayerPrefs.SetInt("BoughtItem7", 1);
-        host.Run("MainMenuScript.selectlevel 1");
-        host.Run("wait 0.2");
+        var host = Level(1, ("BoughtItem5", 0), ("BoughtItem6", 0), ("BoughtItem7", 1));
         host.Run("FPSPlayer.hitPoints = 30");
         host.Run("healthpack.GetHealth");
         Assert.Equal(70, Find<FPSPlayer>().hitPoints);

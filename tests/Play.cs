@@ -16,10 +16,14 @@ static class Play
         return host;
     }
 
-    // A level chosen in the menu, its scene loaded and started.
-    public static Host Level(int level)
+    // A level chosen in the menu, with these keys set first, its scene loaded and started.
+    public static Host Level(int level, params (string key, int value)[] keys)
     {
         var host = Menu();
+        foreach (var (key, value) in keys)
+        {
+            PlayerPrefs.SetInt(key, value);
+        }
         host.Run("MainMenuScript.selectlevel " + level);
         host.Run("wait 0.2");
         return host;
