@@ -138,9 +138,9 @@ public class GameManager : MonoBehaviour
 
         enemytxt.text = PlayerPrefs.GetInt("EnemiesCounter").ToString();
 
-        // mydiebool is static and checked every frame, so this branch runs on each frame while it
-        // stays true.
-        if (FPSPlayer.mydiebool)
+        // mydiebool is static and checked every frame, so the failed panel marks the fail as
+        // handled and this branch runs once.
+        if (FPSPlayer.mydiebool && !failedpanel.activeSelf)
         {
             wait2failed();
         }

@@ -299,11 +299,13 @@ public class MainMenuScript : MonoBehaviour
             if (PlayerPrefs.HasKey("BoughtItem" + currentitem))
             {
                 BuyBtn.SetActive(false);
+                SelectBtn.SetActive(true);
 
             }
             else
             {
                 BuyBtn.SetActive(true);
+                SelectBtn.SetActive(false);
 
 
             }

@@ -57,13 +57,13 @@ public class MineTrigger : MonoBehaviour
     {
         if (MineAreaBool)
         {
-            // At the default waitTime of 0.5 this adds 0.6 per frame, so a held button fills the
-            // image in two frames. fillAmount is clamped to 0..1.
-            MineFillImage.fillAmount += 0.3f / waitTime;
+            // At the default waitTime of 0.5 this adds 0.6 a second, so a held button fills the
+            // image in about 1.7 s. fillAmount is clamped to 0..1.
+            MineFillImage.fillAmount += 0.3f / waitTime * Time.deltaTime;
         }
         // The exact comparison works because fillAmount clamps at 1. Completion and the reward run
-        // on every frame the button is held while the image is full.
-        if (MineFillImage.fillAmount == 1f)
+        // once: MissionComplete sets CompleteOnce.
+        if (MineFillImage.fillAmount == 1f && !GameManager.instance.CompleteOnce)
         {
             FindObjectOfType<GameManager>().MissionComplete();
             FindObjectOfType<Rewards>().Rewardftn();
@@ -73,8 +73,8 @@ public class MineTrigger : MonoBehaviour
 
     public void OnRelease()
     {
-        // At the default waitTime this drains 0.8 per frame, clamped at 0.
-        MineFillImage.fillAmount -= 0.4f / waitTime;
+        // At the default waitTime this drains 0.8 a second, clamped at 0.
+        MineFillImage.fillAmount -= 0.4f / waitTime * Time.deltaTime;
 
     }
 

@@ -41,10 +41,10 @@ public class LevelTests
     public void DeathShowsTheFailedPanelAndStopsTime()
     {
         var host = Level(1);
-        string output = Output(host, "FPSPlayer.mydiebool = true");
+        string output = Output(host, "FPSPlayer.mydiebool = true", "wait 0.2");
         Assert.True(Find<GameManager>().failedpanel.activeSelf);
         Assert.Equal(0, Time.timeScale);
-        Assert.Contains("currentActivity.chaping()", output);
+        Assert.Single(output.Split('\n'), line => line.Contains("currentActivity.chaping()"));
     }
 
     [Fact]
@@ -181,19 +181,22 @@ public class LevelTests
         host.Run("enter MineTrigger");
         Assert.NotEqual("", mine.HoldUseButton.text);
         host.Run("press Use");
-        Assert.InRange(mine.MineFillImage.fillAmount, 0.1f, 0.9f);
-        host.Run("wait 0.2");
+        host.Run("wait 1");
+        float held = mine.MineFillImage.fillAmount;
+        Assert.InRange(held, 0.5f, 0.7f);
+        Assert.False(Find<GameManager>().completepanel.activeSelf);
+        host.Run("release Use");
+        Assert.InRange(mine.MineFillImage.fillAmount, 0.1f, held - 0.01f);
+        string output = Output(host, "press Use", "wait 1", "wait 0.5");
         Assert.Equal(1, mine.MineFillImage.fillAmount);
         Assert.True(Find<GameManager>().completepanel.activeSelf);
+        Assert.Single(output.Split('\n'), line => line.Contains("currentActivity.chaping()"));
         var rewards = Find<Rewards>();
         Assert.InRange(rewards.value, 50, 99);
         Assert.Equal(rewards.value, PlayerPrefs.GetInt("TotalCoins"));
         Assert.Equal(rewards.value.ToString(), rewards.rewardstxt.text);
-        host.Run("release Use");
-        Assert.InRange(mine.MineFillImage.fillAmount, 0.1f, 0.9f);
         host.Run("leave MineTrigger");
         Assert.Equal("", mine.HoldUseButton.text);
-        Assert.Equal(0, mine.MineFillImage.fillAmount);
     }
 
     [Fact]
@@ -205,9 +208,9 @@ public class LevelTests
         Assert.Equal(0, mine.MineFillImage.fillAmount);
         host.Run("enter MineTrigger");
         host.Run("leave MineTrigger");
-        Assert.Equal(0.6f, mine.MineFillImage.fillAmount, 3);
+        Assert.Equal(0.6f * Host.FrameLength, mine.MineFillImage.fillAmount, 3);
         host.Run("wait 0.2");
-        Assert.Equal(0.6f, mine.MineFillImage.fillAmount, 3);
+        Assert.Equal(0.6f * Host.FrameLength, mine.MineFillImage.fillAmount, 3);
         Assert.False(Find<GameManager>().completepanel.activeSelf);
     }
 
