@@ -32,13 +32,13 @@ public class TimeCountDown : MonoBehaviour
         {
             // Integer division and modulo run before the float conversion, so 125 seconds shows as
             // 02 : 05.
-            float value = (currCountdownValue / 60);
-            float value1 = (currCountdownValue % 60);
+            float minutes = (currCountdownValue / 60);
+            float seconds = (currCountdownValue % 60);
 
-            timerText.text = value.ToString("00") + " : " + value1.ToString("00");
-            float value2 = (countup / 60);
-            float value3 = (countup % 60);
-            MissionTimetext.text = value2.ToString("00") + " : " + value3.ToString("00");
+            timerText.text = minutes.ToString("00") + " : " + seconds.ToString("00");
+            float missionMinutes = (countup / 60);
+            float missionSeconds = (countup % 60);
+            MissionTimetext.text = missionMinutes.ToString("00") + " : " + missionSeconds.ToString("00");
             yield return new WaitForSeconds(1.0f);
 
             currCountdownValue--;
