@@ -76,7 +76,7 @@ public class Admanager : MonoBehaviour
         {
             fullScreenAd.Show();     
             // An interstitial object shows only once, so a new one is requested 5 seconds later.
-            Invoke("intustialLoader", 5f);
+            Invoke("InterstitialLoader", 5f);
         }
         else
         {
@@ -136,7 +136,7 @@ public class Admanager : MonoBehaviour
         // Loading again on close keeps a rewarded video ready for the next request.
         RequestRewardedAd();
     }
-    void intustialLoader()
+    void InterstitialLoader()
     {
         RequestInterstitialAd();
     }
