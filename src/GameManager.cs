@@ -92,7 +92,7 @@ public class GameManager : MonoBehaviour
         failedpanel.SetActive(false);
 
         Splash.SetActive(true);
-        Invoke("splashftn", 1);
+        Invoke("HideSplash", 1);
 
         // Each tag must be on an active object in the scene, or GetComponent is called on null and
         // throws.
@@ -142,7 +142,7 @@ public class GameManager : MonoBehaviour
         // handled and this branch runs once.
         if (FPSPlayer.mydiebool && !failedpanel.activeSelf)
         {
-            wait2failed();
+            MissionFailed();
         }
     }
 
@@ -163,7 +163,7 @@ public class GameManager : MonoBehaviour
         }
     }
 
-    void wait2failed()
+    void MissionFailed()
     {
         print("广告2");
         failedpanel.SetActive(true);
@@ -230,7 +230,7 @@ public class GameManager : MonoBehaviour
         }
 
     }
-    void splashftn()
+    void HideSplash()
     {
         Splash.SetActive(false);
     }
