@@ -134,7 +134,7 @@ public class GameManager : MonoBehaviour
         LevelNumberText.text = PlayerPrefs.GetInt("SelectedLevel").ToString();
 
         // hitPoints is read as a value out of 100, so 65 fills 0.65 of the bar.
-        HealthBar.fillAmount = (FindObjectOfType<FPSPlayer>().hitPoints) / 100f;
+        HealthBar.fillAmount = FindObjectOfType<FPSPlayer>().hitPoints / 100f;
 
         enemytxt.text = PlayerPrefs.GetInt("EnemiesCounter").ToString();
 

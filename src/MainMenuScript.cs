@@ -561,7 +561,7 @@ public class MainMenuScript : MonoBehaviour
     {
         Debug.Log("金币是" + PlayerPrefs.GetInt("TotalCoins"));
         // Each call adds one coin.
-        PlayerPrefs.SetInt("TotalCoins", PlayerPrefs.GetInt("TotalCoins") + 1); ;
+        PlayerPrefs.SetInt("TotalCoins", PlayerPrefs.GetInt("TotalCoins") + 1);
     }
 
 }
